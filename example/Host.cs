@@ -63,6 +63,7 @@ public partial class Host
             case "land":
                 foreach (var wheel in Object.FindObjectsOfType<Wheel>())
                     wheel.grounded = words[0] == "land";
+                Step();
                 return "";
             case "show":
                 return Show();
