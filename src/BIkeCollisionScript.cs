@@ -17,11 +17,31 @@ public class BIkeCollisionScript : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		// Update reads FinishObject every frame, so this must be set before the first Update.
-		FinishObject = Game_Manager.GMInstance.SelectedFinishLine;
+		// Update reads FinishObject every frame, so this must be set before the first Update. Where no
+		// Game_Manager runs the race, GameManager.InstantiateBike has set it.
+		if (Game_Manager.GMInstance)
+			FinishObject = Game_Manager.GMInstance.SelectedFinishLine;
+	}
+
+	/// <summary>
+	/// A crash where GameManager runs the race: the ragdoll once, then its game-over menu.
+	/// </summary>
+	void Crash () {
+		if (i == 0) {
+			Char.SetActive (false);
+			Instantiate (CharRagdol, Char.transform.position, Char.transform.rotation);
+			Cam.GetComponent<RMCSmoothFollow> ().enabled = false;
+			i = 1;
+		}
+		GameManager.GMInstance.GameOverCode ();
 	}
 	
 	void OnCollisionEnter (Collision other) {
+		if (!Game_Manager.GMInstance) {
+			if (other.gameObject.tag == "Grass" || other.gameObject.tag == "Head")
+				Crash ();
+			return;
+		}
 
 		if(other.gameObject.tag == "Grass"){
 			if (i == 0 && !Game_Manager.GMInstance.IsRag) {
@@ -56,7 +76,10 @@ public class BIkeCollisionScript : MonoBehaviour {
 	void OnTriggerEnter(Collider other){
 
 		if (other.gameObject.tag == "End") {
-			Game_Manager.GMInstance.IsWin = true;
+			if (Game_Manager.GMInstance)
+				Game_Manager.GMInstance.IsWin = true;
+			else
+				GameManager.GMInstance.GameWinCode ();
 			// Stops Update only. Unity still sends collision and trigger messages to disabled
 			// scripts.
 			this.enabled = false;
@@ -68,6 +91,10 @@ public class BIkeCollisionScript : MonoBehaviour {
 
 
 		if(other.gameObject.tag == "Finish"){
+			if (!Game_Manager.GMInstance) {
+				Crash ();
+				return;
+			}
 
 			if (i == 0 && !Game_Manager.GMInstance.IsRag) {
 				Game_Manager.GMInstance.a1.PlayOneShot (Game_Manager.GMInstance.WaterSplashSnd);
@@ -84,7 +111,7 @@ public class BIkeCollisionScript : MonoBehaviour {
 	}
 
 	void Update () {
-		if(!Game_Manager.GMInstance.IsLeft && !Game_Manager.GMInstance.IsSpeedBreakerFlip && !Game_Manager.GMInstance.IsAxeForce){
+		if(Game_Manager.GMInstance && !Game_Manager.GMInstance.IsLeft && !Game_Manager.GMInstance.IsSpeedBreakerFlip && !Game_Manager.GMInstance.IsAxeForce){
 			// Keeps the bike on its line by zeroing local x unless a sideways push is active.
 			this.transform.localPosition = new Vector3(0f,this.transform.localPosition.y,this.transform.localPosition.z);
 		}

@@ -194,6 +194,8 @@ public class GameManager : MonoBehaviour
 
     public void GameWinCode()
     {
+        // Stops the clock, so TimeLeft keeps the time left at the finish.
+        TimePause = true;
 
         GameWinMenuParentObject.GetComponent<Animator>().SetBool("Come", true);
     }
@@ -395,6 +397,7 @@ public class GameManager : MonoBehaviour
         // Cam is replaced by the main camera here, so whatever the inspector held is not used once
         // a bike spawns.
         Cam = Camera.main.gameObject;
+        a.GetComponent<BIkeCollisionScript>().Cam = Cam;
         // Parenting makes the camera ride with the bike; the next two lines then set it to the
         // bike's camera mount.
         Camera.main.transform.SetParent(a.transform);

@@ -312,6 +312,7 @@ public class Game_Manager : MonoBehaviour {
             if (i == BikeNo)
             {
                 SelectedBike = Bikes.transform.GetChild(BikeNo).gameObject;
+                Bike = SelectedBike;
                 // The chosen bike gets the finish line of the chosen track, which is why the track
                 // loop runs first.
                 SelectedBike.GetComponent<BIkeCollisionScript>().FinishObject = SelectedFinishLine;

@@ -71,11 +71,6 @@ public class Play : MonoBehaviour {
 		b = PlayerPrefs.GetInt ("IsNext");
 		TotalMoney = PlayerPrefs.GetInt ("TotalMoney");
 
-
-
-
-		TotalMoney = 0;
-
 		MoneyT.text = "$" + TotalMoney.ToString ();
 		MoneyT1.text = "$" + TotalMoney.ToString ();
 
