@@ -53,13 +53,7 @@ public partial class Host
         race.FlipCardText = Label("Stunt", race.FlipCard);
         race.GoScore = Menu("Score");
         race.GoScore.AddComponent<Text>().text = "+20";
-        var controls = Make("Controls");
-        controls.AddComponent<JoyStickScript>();
-        race.Left = Make("Left", controls);
-        race.Right = Make("Right", controls);
-        race.ControlHub = Make("ControlHub");
-        race.ControlHub.AddComponent<controlHub>();
-        Make("MobileInput").AddComponent<MobileInputGet>();
+        (race.Left, race.Right, race.ControlHub) = Controls();
         race.wrongwayIndicator = Make("WrongWay");
         race.Car = Make("Point of interest");
         race.SFx = Make("Effects").AddComponent<AudioSource>();
@@ -146,13 +140,7 @@ public partial class Host
         race.GoScore = Make("Score");
         race.GoScore.AddComponent<Text>().text = "+20";
         race.Money = new[] { 100, 150, 200 };
-        var controls = Make("Controls");
-        controls.AddComponent<JoyStickScript>();
-        Make("Left", controls);
-        Make("Right", controls);
-        race.ControlHub = Make("ControlHub");
-        race.ControlHub.AddComponent<controlHub>();
-        Make("MobileInput").AddComponent<MobileInputGet>();
+        race.ControlHub = Controls().hub;
         race.Cam = MainCamera();
         race.Levels = new GameObject[Levels];
         race.LevelSelect = Make("Levels");
@@ -165,6 +153,17 @@ public partial class Host
         race.Bikes = Make("Bikes");
         for (int i = 0; i < BikeCount; i++)
             Bike(i, race.Bikes, ragdoll, false).SetActive(false);
+    }
+
+    /// <summary>The steering buttons under one JoyStickScript, the mobile input and the control hub.</summary>
+    (GameObject left, GameObject right, GameObject hub) Controls()
+    {
+        var controls = Make("Controls");
+        controls.AddComponent<JoyStickScript>();
+        Make("MobileInput").AddComponent<MobileInputGet>();
+        var hub = Make("ControlHub");
+        hub.AddComponent<controlHub>();
+        return (Make("Left", controls), Make("Right", controls), hub);
     }
 
     GameObject MainCamera()

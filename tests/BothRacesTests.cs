@@ -6,8 +6,7 @@ public class BothRacesTests
     [Fact]
     public void SteeringRisesWhilePressedAndEasesBackAfterRelease()
     {
-        var game = Games.Start("Play");
-        game.Do("tap LoadLevel 0");
+        var game = Games.Race("Play");
         for (int frame = 0; frame < 10; frame++)
             game.Do("tap LeftRightPress 1");
         float pressed = JoyStickScript.InputX;
@@ -20,7 +19,7 @@ public class BothRacesTests
     [Fact]
     public void TheRiderHoldsTheBikeWithHandsAndFeet()
     {
-        var game = Games.GameManagerRace(0);
+        var game = Games.Race("MainMenuManager");
         game.Do("wait 0.1");
         var rider = GameManager.GMInstance.ActualPlayer.GetComponentInChildren<PlayerControllerScript>();
         var anim = rider.GetComponent<Animator>();
@@ -36,12 +35,41 @@ public class BothRacesTests
     [Fact]
     public void TheHeadingIsOneTowardTheFinishAndMinusOneAway()
     {
-        var game = Games.Start("Play");
-        game.Do("tap LoadLevel 0");
+        var game = Games.Race("Play");
         var bike = Game_Manager.GMInstance.SelectedBike.GetComponent<BIkeCollisionScript>();
         Assert.Equal(1f, bike.direction, 3);
         bike.transform.rotation = Quaternion.Euler(0, 180, 0);
         game.Do("wait 0.1");
         Assert.Equal(-1f, bike.direction, 3);
+    }
+
+    [Theory]
+    [InlineData("MainMenuManager")]
+    [InlineData("Play")]
+    public void AStuntShowsItsNameThenTheScoreAndPays20Once(string name)
+    {
+        var game = Games.Race(name);
+        game.Do("tap GoScoreText Wheelie");
+        game.Do("tap GoScoreText Backflip");
+        Assert.Contains("FlipCard", game.Show());
+        Assert.Contains("Stunt Backflip", game.Show());
+        game.Do("wait 1.5");
+        Assert.Contains("Score +20", game.Show());
+        game.Do("wait 1");
+        Assert.DoesNotContain("Score", game.Show());
+        Assert.Contains("Money $20", game.Show());
+    }
+
+    [Theory]
+    [InlineData("MainMenuManager")]
+    [InlineData("Play")]
+    public void TheWrongWayIndicatorSetsAndClearsReverse(string name)
+    {
+        var game = Games.Race(name);
+        var hub = Games.Find<controlHub>();
+        game.Do("tap reverseindicator 1");
+        Assert.True(hub.reverse);
+        game.Do("tap reverseindicator 2");
+        Assert.False(hub.reverse);
     }
 }

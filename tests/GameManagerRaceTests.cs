@@ -24,7 +24,7 @@ public class GameManagerRaceTests
     [Fact]
     public void TheCountdownRunsDownToTheGameOverMenu()
     {
-        var game = Games.GameManagerRace(0);
+        var game = Games.Race("MainMenuManager");
         Assert.Contains("Clock 01:00", game.Show());
         game.Do("wait 29.5");
         Assert.Contains("Clock 00:31", game.Show());
@@ -36,7 +36,7 @@ public class GameManagerRaceTests
     [Fact]
     public void InTheAirTheCameraEasesToTheBackViewAndOnTheGroundToTheFront()
     {
-        var game = Games.GameManagerRace(0);
+        var game = Games.Race("MainMenuManager");
         var bike = GameManager.GMInstance.ActualPlayer.GetComponent<BIkeCollisionScript>();
         var camera = Camera.main;
         game.Do("air");
@@ -52,7 +52,7 @@ public class GameManagerRaceTests
     [Fact]
     public void PauseStopsTheClockUntilResumedAndRestartsOrGoesHome()
     {
-        var game = Games.GameManagerRace(0);
+        var game = Games.Race("MainMenuManager");
         game.Do("tap PauseMenuCode 1");
         var clock = GameManager.GMInstance.CountDown.text;
         game.Do("wait 3");
@@ -76,7 +76,7 @@ public class GameManagerRaceTests
     [Fact]
     public void TheControlMenuPausesThenResumesWithTiltOrButtons()
     {
-        var game = Games.GameManagerRace(0);
+        var game = Games.Race("MainMenuManager");
         var race = GameManager.GMInstance;
         game.Do("tap ControlMenuObject 1");
         Assert.Contains("ControlMenu", game.Show());
@@ -95,7 +95,7 @@ public class GameManagerRaceTests
     [Fact]
     public void AWinStopsTheClockAndPays200AndUnlocksForABestTimeAnd100OtherwiseThenGoesHomeOrOn()
     {
-        var game = Games.GameManagerRace(0);
+        var game = Games.Race("MainMenuManager");
         game.Do("wait 10");
         game.Do("enter End");
         float best = GameManager.GMInstance.TimeLeft;
@@ -105,14 +105,14 @@ public class GameManagerRaceTests
         game.Do("tap GameWinMenuButtonCode 2");
         Assert.Equal(0, Application.loadedLevel);
         Assert.Equal(2200, PlayerPrefs.GetInt("Money"));
-        Assert.Equal(3, PlayerPrefs.GetInt("LevelLock"));
+        Assert.Equal(2, PlayerPrefs.GetInt("LevelLock"));
         Assert.Equal(best, PlayerPrefsX.GetFloatArray("BestTime")[0]);
         game.Do("tap levelButtonClick 0");
         game.Do("wait 20");
         game.Do("enter End");
         game.Do("tap GameWinMenuButtonCode 3");
         Assert.Equal(2300, PlayerPrefs.GetInt("Money"));
-        Assert.Equal(3, PlayerPrefs.GetInt("LevelLock"));
+        Assert.Equal(2, PlayerPrefs.GetInt("LevelLock"));
         Assert.Equal(best, PlayerPrefsX.GetFloatArray("BestTime")[0]);
         Assert.Equal(1, PlayerPrefs.GetInt("Level"));
         Assert.StartsWith("shown: Level 2, Bike 1\n", game.Show());
@@ -128,7 +128,7 @@ public class GameManagerRaceTests
     [InlineData("enter Finish")]
     public void ACrashSwapsInOneRagdollAndBringsTheGameOverMenu(string crash)
     {
-        var game = Games.GameManagerRace(0);
+        var game = Games.Race("MainMenuManager");
         game.Do(crash);
         game.Do(crash);
         Assert.Equal(1, Games.Count("Ragdoll"));
@@ -140,7 +140,7 @@ public class GameManagerRaceTests
     [Fact]
     public void AfterACrashRestartKeepsTheMoneyAndHomePays100()
     {
-        var game = Games.GameManagerRace(0);
+        var game = Games.Race("MainMenuManager");
         game.Do("hit Grass");
         game.Do("tap GameOverRestartOrHomeBtnCode 1");
         Assert.Equal(1, Application.loadedLevel);
@@ -150,31 +150,5 @@ public class GameManagerRaceTests
         game.Do("tap GameOverRestartOrHomeBtnCode 2");
         Assert.Equal(0, Application.loadedLevel);
         Assert.Equal(2100, PlayerPrefs.GetInt("Money"));
-    }
-
-    [Fact]
-    public void AStuntShowsItsNameThenTheScoreAndPays20Once()
-    {
-        var game = Games.GameManagerRace(0);
-        game.Do("tap GoScoreText Wheelie");
-        game.Do("tap GoScoreText Backflip");
-        Assert.Contains("FlipCard", game.Show());
-        Assert.Contains("Stunt Backflip", game.Show());
-        game.Do("wait 1.5");
-        Assert.Contains("Score +20", game.Show());
-        game.Do("wait 1");
-        Assert.DoesNotContain("Score", game.Show());
-        Assert.Contains("Money $20", game.Show());
-    }
-
-    [Fact]
-    public void TheWrongWayIndicatorSetsAndClearsReverse()
-    {
-        var game = Games.GameManagerRace(0);
-        var hub = GameManager.GMInstance.ControlHub.GetComponent<controlHub>();
-        game.Do("tap reverseindicator 1");
-        Assert.True(hub.reverse);
-        game.Do("tap reverseindicator 2");
-        Assert.False(hub.reverse);
     }
 }

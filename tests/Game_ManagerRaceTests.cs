@@ -3,13 +3,6 @@ using Xunit;
 
 public class Game_ManagerRaceTests
 {
-    static Host Race(int level)
-    {
-        var game = Games.Start("Play");
-        game.Do("tap LoadLevel " + level);
-        return game;
-    }
-
     [Fact]
     public void TheSavedLevelAndBikeAreShownWithTheFinishLineAndTheCameraOnTheBike()
     {
@@ -25,7 +18,7 @@ public class Game_ManagerRaceTests
     [Fact]
     public void TheClockCountsUp()
     {
-        var game = Race(0);
+        var game = Games.Race("Play");
         game.Do("wait 60.5");
         Assert.Contains("Clock 01:01", game.Show());
     }
@@ -33,7 +26,7 @@ public class Game_ManagerRaceTests
     [Fact]
     public void TheNewestLevelPaysAndUnlocksTheNextAndAReplayPaysNothing()
     {
-        var game = Race(0);
+        var game = Games.Race("Play");
         game.Do("wait 4.5");
         game.Do("enter End");
         Assert.Equal(100, PlayerPrefs.GetInt("TotalMoney"));
@@ -58,7 +51,7 @@ public class Game_ManagerRaceTests
     [InlineData("head Finish", true)]
     public void ACrashSwapsInOneRagdollAndShowsGameOverAfter3Seconds(string crash, bool water)
     {
-        var game = Race(0);
+        var game = Games.Race("Play");
         game.Do(crash);
         game.Do(crash);
         Assert.Equal(1, Games.Count("Ragdoll"));
@@ -73,7 +66,7 @@ public class Game_ManagerRaceTests
     [Fact]
     public void TheHeadOnGrassShowsGameOverWithoutARagdoll()
     {
-        var game = Race(0);
+        var game = Games.Race("Play");
         game.Do("head Grass");
         game.Do("wait 3");
         Assert.Equal(0, Games.Count("Ragdoll"));
@@ -83,7 +76,7 @@ public class Game_ManagerRaceTests
     [Fact]
     public void PauseStopsTheClockUntilResumedAndRestartAndHomeReload()
     {
-        var game = Race(0);
+        var game = Games.Race("Play");
         game.Do("wait 1.5");
         game.Do("tap PauseB");
         game.Do("wait 3");
@@ -107,7 +100,7 @@ public class Game_ManagerRaceTests
     [Fact]
     public void JumpThrowsTheBikeUpAndForwardOnlyFromTheGround()
     {
-        var game = Race(0);
+        var game = Games.Race("Play");
         var bike = Game_Manager.GMInstance.SelectedBike.GetComponent<Rigidbody>();
         game.Do("air");
         game.Do("tap Jump");
@@ -118,24 +111,9 @@ public class Game_ManagerRaceTests
     }
 
     [Fact]
-    public void AFlipShowsItsNameThenTheScoreAndPays20Once()
+    public void AnAxeHitFreesTheSidewaysPosition()
     {
-        var game = Race(0);
-        game.Do("tap GoScoreText Backflip");
-        game.Do("tap GoScoreText Frontflip");
-        Assert.Contains("FlipCard", game.Show());
-        Assert.Contains("Stunt Frontflip", game.Show());
-        game.Do("wait 1.5");
-        Assert.Contains("Score +20", game.Show());
-        game.Do("wait 1");
-        Assert.DoesNotContain("Score", game.Show());
-        Assert.Contains("Money $20", game.Show());
-    }
-
-    [Fact]
-    public void AnAxeHitFreesTheSidewaysPositionAndWrongWaySetsReverse()
-    {
-        var game = Race(0);
+        var game = Games.Race("Play");
         var bike = Game_Manager.GMInstance.SelectedBike.transform;
         bike.localPosition = new Vector3(2, 0, 0);
         game.Do("wait 0.1");
@@ -144,10 +122,5 @@ public class Game_ManagerRaceTests
         bike.localPosition = new Vector3(2, 0, 0);
         game.Do("wait 0.1");
         Assert.Equal(2, bike.localPosition.x);
-        var hub = Game_Manager.GMInstance.ControlHub.GetComponent<controlHub>();
-        game.Do("tap reverseindicator 1");
-        Assert.True(hub.reverse);
-        game.Do("tap reverseindicator 2");
-        Assert.False(hub.reverse);
     }
 }

@@ -14,13 +14,12 @@ static class Games
         return new Host(game);
     }
 
-    /// <summary>The MainMenuManager game's race on the given level, with the first bike.</summary>
-    public static Host GameManagerRace(int level)
+    /// <summary>A race of either game on its first level, with the first bike.</summary>
+    public static Host Race(string game)
     {
-        var game = Start("MainMenuManager");
-        PlayerPrefs.SetInt("LevelLock", 2);
-        game.Do("tap levelButtonClick " + level);
-        return game;
+        var host = Start(game);
+        host.Do(game == "Play" ? "tap LoadLevel 0" : "tap levelButtonClick 0");
+        return host;
     }
 
     public static T Find<T>() where T : Object => Object.FindObjectsOfType<T>().FirstOrDefault();

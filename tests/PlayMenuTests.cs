@@ -42,8 +42,7 @@ public class PlayMenuTests
     [Fact]
     public void RaceMoneyBuysABikeThatSelectSaves()
     {
-        var game = Games.Start("Play");
-        game.Do("tap LoadLevel 0");
+        var game = Games.Race("Play");
         game.Do("enter End");
         game.Do("wait 2");
         game.Do("tap NewLevel");
