@@ -83,7 +83,7 @@ public partial class Host
             SceneManager.PlayFrame(Frame);
     }
 
-    static T Find<T>() where T : Object => Object.FindObjectsOfType<T>().FirstOrDefault();
+    public static T Find<T>() where T : Object => Object.FindObjectsOfType<T>().FirstOrDefault();
 
     /// <summary>Presses a button wired to that public method of the scene's scripts, then plays the frame.</summary>
     string Tap(string method, string argument)

@@ -66,7 +66,7 @@ public class BothRacesTests
     public void TheWrongWayIndicatorSetsAndClearsReverse(string name)
     {
         var game = Games.Race(name);
-        var hub = Games.Find<controlHub>();
+        var hub = Host.Find<controlHub>();
         game.Do("tap reverseindicator 1");
         Assert.True(hub.reverse);
         game.Do("tap reverseindicator 2");

@@ -22,8 +22,6 @@ static class Games
         return host;
     }
 
-    public static T Find<T>() where T : Object => Object.FindObjectsOfType<T>().FirstOrDefault();
-
     public static int Count(string name) => Object.FindObjectsOfType<Transform>().Count(t => t.gameObject.name == name);
 
     public static bool Near(Vector3 a, Vector3 b) => (a - b).magnitude < 0.05f;

@@ -69,14 +69,14 @@ public class MainMenuTests
     public void TheSoundToggleMutesAndUnmutesAndIsSaved()
     {
         var game = Games.Start("MainMenuManager");
-        var menu = Games.Find<MainMenuManager>();
+        var menu = Host.Find<MainMenuManager>();
         game.Do("toggle");
         Assert.True(menu.bg.mute && menu.SFx.mute);
         Assert.Equal(0, PlayerPrefs.GetInt("sound"));
         game.Do("tap levelButtonClick 0");
         Assert.True(GameManager.GMInstance.Bg.mute && GameManager.GMInstance.SFx.mute);
         game = new Host("MainMenuManager");
-        menu = Games.Find<MainMenuManager>();
+        menu = Host.Find<MainMenuManager>();
         Assert.True(menu.bg.mute);
         game.Do("toggle");
         game.Do("toggle");

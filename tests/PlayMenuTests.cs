@@ -21,7 +21,7 @@ public class PlayMenuTests
     public void SoundOnAndOffMuteUnmuteSaveAndSwapTheirButtons()
     {
         var game = Games.Start("Play");
-        var menu = Games.Find<Play>();
+        var menu = Host.Find<Play>();
         game.Do("tap SettingB");
         game.Do("tap SoundOn");
         Assert.True(menu.bg.mute && menu.SFx.mute);
@@ -30,7 +30,7 @@ public class PlayMenuTests
         game.Do("tap LoadLevel 0");
         Assert.True(Game_Manager.GMInstance.Bg.mute && Game_Manager.GMInstance.SFx.mute);
         game = new Host("Play");
-        menu = Games.Find<Play>();
+        menu = Host.Find<Play>();
         Assert.True(menu.bg.mute);
         game.Do("tap SettingB");
         game.Do("tap SoundOff");
@@ -112,7 +112,7 @@ public class PlayMenuTests
     {
         var game = Games.Start("Play");
         game.Do("wait 0.1");
-        var rider = Games.Find<FrontPlayer>();
+        var rider = Host.Find<FrontPlayer>();
         var anim = rider.GetComponent<Animator>();
         Assert.Equal(1f, anim.GetFloat("moveAlong"));
         Assert.Equal(rider.IK_rightHandTarget.position, anim.GetIKPosition(AvatarIKGoal.RightHand));

@@ -114,7 +114,7 @@ namespace UnityEngine.SceneManagement
             }
         }
 
-        static MonoBehaviour[] Running() => Object.FindObjectsOfType<MonoBehaviour>().Where(b => b.enabled && b.alive).ToArray();
+        static MonoBehaviour[] Running() => Object.FindObjectsOfType<MonoBehaviour>().Where(b => b.enabled).ToArray();
 
         static void Begin(MonoBehaviour behaviour)
         {
