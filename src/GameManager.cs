@@ -222,8 +222,7 @@ public class GameManager : MonoBehaviour
                 float[] arr = PlayerPrefsX.GetFloatArray("BestTime");
 
                 // TimeLeft is the remaining countdown, so a larger stored value is a better run: a
-                // worse run earns 100, an equal or better one earns 200, becomes the stored best
-                // and unlocks one more level.
+                // worse run earns 100, an equal or better one earns 200 and becomes the stored best.
                 if (arr[PlayerPrefs.GetInt("Level")] > TimeLeft)
                 {
 
@@ -232,13 +231,16 @@ public class GameManager : MonoBehaviour
                 }
                 else
                 {
+                    // Only a level's first clear, while it has no best time yet, unlocks one more.
+                    bool firstClear = arr[PlayerPrefs.GetInt("Level")] == 0f;
                     arr[PlayerPrefs.GetInt("Level")] = TimeLeft;
                     PlayerPrefsX.SetFloatArray("BestTime", arr);
                     Money += 200;
                     PlayerPrefs.SetInt("Money", Money);
 
                     int l = PlayerPrefs.GetInt("LevelLock");
-                    l++;
+                    if (firstClear)
+                        l++;
                     PlayerPrefs.SetInt("LevelLock", l);
                 }
 
@@ -261,6 +263,7 @@ public class GameManager : MonoBehaviour
                 }
                 else
                 {
+                    bool firstClear = arr1[PlayerPrefs.GetInt("Level")] == 0f;
                     arr1[PlayerPrefs.GetInt("Level")] = TimeLeft;
                     PlayerPrefsX.SetFloatArray("BestTime", arr1);
                     Money1 += 200;
@@ -268,15 +271,17 @@ public class GameManager : MonoBehaviour
 
 
                     int l = PlayerPrefs.GetInt("LevelLock");
-                    l++;
+                    if (firstClear)
+                        l++;
                     PlayerPrefs.SetInt("LevelLock", l);
                 }
 
-                // The next level index is not checked against Levels.Length here; EnableLevels
-                // indexes with it on reload.
+                // The last level has no next one, so it is loaded again; EnableLevels indexes with
+                // this on reload.
                 int currentLevel = PlayerPrefs.GetInt("Level");
 
-                currentLevel++;
+                if (currentLevel < Levels.Length - 1)
+                    currentLevel++;
 
                 PlayerPrefs.SetInt("Level", currentLevel);
 

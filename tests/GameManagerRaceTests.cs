@@ -122,6 +122,26 @@ public class GameManagerRaceTests
         Assert.StartsWith("shown: Level 2, Bike 1\ntexts: Clock 01:00", game.Show());
     }
 
+    [Fact]
+    public void OnlyAFirstClearUnlocksALevelAndNextOnTheLastLevelPlaysItAgain()
+    {
+        var game = Games.Race("MainMenuManager");
+        game.Do("enter End");
+        game.Do("tap GameWinMenuButtonCode 2");
+        game.Do("tap levelButtonClick 0");
+        game.Do("enter End");
+        game.Do("tap GameWinMenuButtonCode 2");
+        Assert.Equal(2, PlayerPrefs.GetInt("LevelLock"));
+        game.Do("tap levelButtonClick 2");
+        game.Do("enter End");
+        game.Do("tap GameWinMenuButtonCode 3");
+        Assert.Equal(2, PlayerPrefs.GetInt("Level"));
+        Assert.StartsWith("shown: Level 3, Bike 1\n", game.Show());
+        game.Do("enter End");
+        game.Do("tap GameWinMenuButtonCode 3");
+        Assert.Equal(3, PlayerPrefs.GetInt("LevelLock"));
+    }
+
     [Theory]
     [InlineData("hit Grass")]
     [InlineData("hit Head")]
