@@ -366,8 +366,8 @@ public class Game_Manager : MonoBehaviour {
         yield return new WaitForSeconds(1f);
         if (i == 0)
         {
-            money += 20;
-            MoneyText.text = "$" + money.ToString();
+            TotalMoney += 20;
+            MoneyText.text = "$" + TotalMoney.ToString();
             i++;
         }
         GoScore.GetComponent<Text>().enabled = false;

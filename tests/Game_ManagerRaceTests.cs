@@ -24,22 +24,23 @@ public class Game_ManagerRaceTests
     }
 
     [Fact]
-    public void TheNewestLevelPaysAndUnlocksTheNextAndAReplayPaysNothing()
+    public void TheNewestLevelPaysAndUnlocksTheNextAndAReplayPaysNothingAndAFlipBonusIsKept()
     {
         var game = Games.Race("Play");
+        game.Do("tap GoScoreText Backflip");
         game.Do("wait 4.5");
         game.Do("enter End");
-        Assert.Equal(100, PlayerPrefs.GetInt("TotalMoney"));
+        Assert.Equal(120, PlayerPrefs.GetInt("TotalMoney"));
         Assert.Equal(1, PlayerPrefs.GetInt("UnlockLevel"));
         Assert.DoesNotContain("Complete", game.Show());
         game.Do("wait 1.1");
-        Assert.Equal("shown: Complete, Level 1, Bike 1\ntexts: Reward $100 | Time 00:05 | Total $100 | Clock 00:05 | Money $100", game.Show());
+        Assert.Equal("shown: Complete, Level 1, Bike 1\ntexts: Reward $100 | Time 00:05 | Total $120 | Clock 00:05 | Money $120", game.Show());
         game.Do("tap NewLevel");
         game.Do("tap LoadLevel 0");
         game.Do("enter End");
         game.Do("wait 1.1");
         Assert.Contains("Complete", game.Show());
-        Assert.Equal(100, PlayerPrefs.GetInt("TotalMoney"));
+        Assert.Equal(120, PlayerPrefs.GetInt("TotalMoney"));
         Assert.Equal(1, PlayerPrefs.GetInt("UnlockLevel"));
     }
 
