@@ -46,7 +46,7 @@ public class BIkeCollisionScript : MonoBehaviour {
 		if(other.gameObject.tag == "Grass"){
 			if (i == 0 && !Game_Manager.GMInstance.IsRag) {
 				Char.SetActive (false);
-				Game_Manager.GMInstance.Rag = Instantiate (CharRagdol, Char.transform.position, Char.transform.rotation) as GameObject;
+				Game_Manager.GMInstance.Rag = Instantiate (CharRagdol, Char.transform.position, Char.transform.rotation);
 				Game_Manager.GMInstance.IsRag = true;
 				Cam.GetComponent<RMCSmoothFollow> ().enabled = false;
 				i = 1;
@@ -59,7 +59,7 @@ public class BIkeCollisionScript : MonoBehaviour {
 
 			if (i == 0 && !Game_Manager.GMInstance.IsRag) {
 				Char.SetActive (false);
-				Game_Manager.GMInstance.Rag = Instantiate (CharRagdol, Char.transform.position, Char.transform.rotation) as GameObject;
+				Game_Manager.GMInstance.Rag = Instantiate (CharRagdol, Char.transform.position, Char.transform.rotation);
 				Game_Manager.GMInstance.IsRag = true;
 				Cam.GetComponent<RMCSmoothFollow> ().enabled = false;
 				i = 1;
@@ -99,7 +99,7 @@ public class BIkeCollisionScript : MonoBehaviour {
 			if (i == 0 && !Game_Manager.GMInstance.IsRag) {
 				Game_Manager.GMInstance.a1.PlayOneShot (Game_Manager.GMInstance.WaterSplashSnd);
 				Char.SetActive (false);
-				Game_Manager.GMInstance.Rag = Instantiate (CharRagdol, Char.transform.position, Char.transform.rotation) as GameObject;
+				Game_Manager.GMInstance.Rag = Instantiate (CharRagdol, Char.transform.position, Char.transform.rotation);
 				Game_Manager.GMInstance.IsRag = true;
 				// The splash is placed at a fixed height of 0.71, under the bike's x and z.
 				Instantiate (Game_Manager.GMInstance.WaterSpalashEffect, new Vector3(this.transform.position.x,.71f,this.transform.position.z),Quaternion.Euler(0f,0f,0f));

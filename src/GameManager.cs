@@ -110,7 +110,7 @@ public class GameManager : MonoBehaviour
     {
 
         // Keeps the screen awake, since tilt steering may go long stretches without a touch.
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
         // A missing "sound" key reads as 0, so sound starts muted unless the main menu has stored
         // 1.

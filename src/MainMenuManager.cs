@@ -48,7 +48,7 @@ public class MainMenuManager : MonoBehaviour {
 
 	void Start () {
 
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
         // Resets the scroll content to the origin at each menu entry.
         Vector3 ContentPos = Content.transform.position;
