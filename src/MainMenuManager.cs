@@ -119,20 +119,12 @@ public class MainMenuManager : MonoBehaviour {
 			else{
 
 				int roundedTimer;
-				int roundedTotal;
 
 				int displaySeconds;
 				int displayMinutes;
 
-				int displayTSeconds;
-				int displayTMinutes;
 
-
-				roundedTotal = Mathf.CeilToInt(bestTime[j]);
 				roundedTimer = Mathf.CeilToInt(bestTime[j]);
-
-				displayTSeconds = roundedTotal % 60;
-				displayTMinutes = roundedTotal / 60;
 
 				displaySeconds = roundedTimer % 60;
 				displayMinutes = roundedTimer / 60;
