@@ -396,23 +396,23 @@ public class GameManager : MonoBehaviour
         int LevelToEnable = PlayerPrefs.GetInt("Level");
 
 
-        GameObject a = Instantiate(Bikes[BikeInUse], BikeInstaPoint[LevelToEnable].transform.position, BikeInstaPoint[LevelToEnable].transform.rotation);
-        a.GetComponent<BIkeCollisionScript>().Char.GetComponent<Mecanim>().poi01 = Car.transform;
-        Camera.main.GetComponent<RMCSmoothFollow>().target = a.transform;
+        GameObject bike = Instantiate(Bikes[BikeInUse], BikeInstaPoint[LevelToEnable].transform.position, BikeInstaPoint[LevelToEnable].transform.rotation);
+        bike.GetComponent<BIkeCollisionScript>().Char.GetComponent<Mecanim>().poi01 = Car.transform;
+        Camera.main.GetComponent<RMCSmoothFollow>().target = bike.transform;
         // Cam is replaced by the main camera here, so whatever the inspector held is not used once
         // a bike spawns.
         Cam = Camera.main.gameObject;
-        a.GetComponent<BIkeCollisionScript>().Cam = Cam;
+        bike.GetComponent<BIkeCollisionScript>().Cam = Cam;
         // Parenting makes the camera ride with the bike; the next two lines then set it to the
         // bike's camera mount.
-        Camera.main.transform.SetParent(a.transform);
+        Camera.main.transform.SetParent(bike.transform);
 
-        Camera.main.transform.position = a.GetComponent<BIkeCollisionScript>().CameraInstaPoint.transform.position;
-        Camera.main.transform.rotation = a.GetComponent<BIkeCollisionScript>().CameraInstaPoint.transform.rotation;
+        Camera.main.transform.position = bike.GetComponent<BIkeCollisionScript>().CameraInstaPoint.transform.position;
+        Camera.main.transform.rotation = bike.GetComponent<BIkeCollisionScript>().CameraInstaPoint.transform.rotation;
 
-        BackPoint = a.GetComponent<BIkeCollisionScript>().BackPoint;
-        FrontPoint = a.GetComponent<BIkeCollisionScript>().FrontPoint;
-        ActualPlayer = a;
+        BackPoint = bike.GetComponent<BIkeCollisionScript>().BackPoint;
+        FrontPoint = bike.GetComponent<BIkeCollisionScript>().FrontPoint;
+        ActualPlayer = bike;
         ActualPlayer.GetComponent<BIkeCollisionScript>().WrongWayIndicator = wrongwayIndicator;
         ActualPlayer.GetComponent<BIkeCollisionScript>().FinishObject = finishPoint[PlayerPrefs.GetInt("Level")];
     }

@@ -23,8 +23,8 @@ public class PlayerControllerScript : MonoBehaviour {
 	public Transform RightFootPos;
 
 	bool left = true;
-	float hi = 1;
-	float ri = 1;
+	float leftHandWeight = 1;
+	float rightHandWeight = 1;
 
 	bool hit;
 
@@ -72,21 +72,21 @@ public class PlayerControllerScript : MonoBehaviour {
 
 	public void LeftHandHold()
 	{
-		hi +=  Time.deltaTime;
+		leftHandWeight +=  Time.deltaTime;
 
-		anim.SetIKPositionWeight (AvatarIKGoal.LeftHand, hi);
+		anim.SetIKPositionWeight (AvatarIKGoal.LeftHand, leftHandWeight);
 		anim.SetIKPosition (AvatarIKGoal.LeftHand, LeftHandPos.position);
-		anim.SetIKRotationWeight (AvatarIKGoal.LeftHand, hi);
+		anim.SetIKRotationWeight (AvatarIKGoal.LeftHand, leftHandWeight);
 		// The bike's local rotation is passed where the IK goal expects a world rotation.
 		anim.SetIKRotation (AvatarIKGoal.LeftHand, bike.localRotation);
 	}
 
 	public void RightHandHold()
 	{
-		ri +=  Time.deltaTime;
-		anim.SetIKPositionWeight (AvatarIKGoal.RightHand, ri);
+		rightHandWeight +=  Time.deltaTime;
+		anim.SetIKPositionWeight (AvatarIKGoal.RightHand, rightHandWeight);
 		anim.SetIKPosition (AvatarIKGoal.RightHand, RightHandPos.position);
-		anim.SetIKRotationWeight (AvatarIKGoal.RightHand, ri);
+		anim.SetIKRotationWeight (AvatarIKGoal.RightHand, rightHandWeight);
 		anim.SetIKRotation (AvatarIKGoal.RightHand, bike.localRotation);
 	}
 
